@@ -118,6 +118,44 @@ public static class Program
             dialogue.AddComponent<AudioSource>();
             dialogue.AddComponent<StorageScript>().eugeneSounds = Clips("eugene", 7);
         }
+        if (scene == "MainLevel")
+            MainLevel();
+    }
+
+    static void MainLevel()
+    {
+        Player();
+        GameObject ground = Make("Ground", "Untagged", 0, -1);
+        ground.layer = LayerMask.NameToLayer("Ground");
+        ground.GetComponent<BoxCollider2D>().size = new Vector2(100, 1);
+        Make("Mana", "Mana", 3, 0).AddComponent<RegenScript>().healAmnt = 20;
+        Make("Life", "Life", 4, 0).AddComponent<RegenScript>().healAmnt = 20;
+        Make("Weapon", "Weapon", 5, 0);
+        Make("Enemy", "Enemy", 6, 0);
+        Make("Pit", "uDunGoofed", 7, -5);
+        Make("Spikes", "Untagged", 8, 0).AddComponent<SpikeScript>();
+        Image gotIt = new GameObject("GotIt").AddComponent<Image>();
+        gotIt.color = new Color(0.2f, 0.2f, 0.2f, 1);
+        Make("Collectible", "BigCollectible", 9, 0).AddComponent<CollectScript>().gotIt = gotIt;
+        GameObject note = new GameObject("Note");
+        note.SetActive(false);
+        Make("Trunk", "Untagged", 11, 0).AddComponent<TrunkScript>().note = note;
+        Make("Nut", "Nut", 12, 0);
+        GameObject birch = Make("Birch", "Untagged", 13, 0);
+        birch.AddComponent<BirchScript>();
+        birch.AddComponent<Rigidbody2D>();
+        Make("Thorn", "Thorn", 14, 0);
+
+        GameObject music = new GameObject("Music");
+        MainLevelMusicManager manager = music.AddComponent<MainLevelMusicManager>();
+        manager.musicSource = music.AddComponent<AudioSource>();
+        manager.intro = Clip("intro", 3);
+        manager.loop = Clip("loop", 20);
+
+        GameObject boss = new GameObject("Boss");
+        boss.AddComponent<Text>().text = "Necromancer: So the wizard sent a boy.";
+        boss.AddComponent<AudioSource>();
+        boss.AddComponent<SlowTextScript>().bossSounds = Clips("boss", 8);
     }
 
     // the same Player for Intro and MainLevel
