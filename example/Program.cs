@@ -2,6 +2,7 @@
 // and runs standard input's commands (see README.md) against the engine stand-in.
 using System;
 using System.Collections;
+using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
 using UnityEngine;
@@ -48,8 +49,8 @@ public static class Program
                     Find(w[1]).transform.position = new Vector3(float.Parse(w[2]), float.Parse(w[3]), 0);
                     break;
                 case "show":
-                    GameObject[] shown = Engine.objects.FindAll(o => o.name == w[1]).ToArray();
-                    if (shown.Length == 0)
+                    List<GameObject> shown = Engine.objects.FindAll(o => o.name == w[1]);
+                    if (shown.Count == 0)
                         throw new Exception("there is no " + w[1]);
                     foreach (GameObject o in shown)
                         Show(o);
