@@ -190,14 +190,14 @@ public class PlayerController : MonoBehaviour
                 lifeAmount = 0;
 
             lifeUpdate = Time.time; //renew update timer
-            float newLife = (float)lifeAmount / (float)100; //instantiate new life filter amount
+            float newLife = lifeAmount / 100f; //instantiate new life filter amount
             if (newLife > Life.fillAmount) //if the altered life amount is higher than the current filter amount
             {
-                Life.fillAmount += 1 / (float)100; //add 0.01f to the filter
+                Life.fillAmount += 1 / 100f; //add 0.01f to the filter
             }
             else if (newLife < Life.fillAmount) //if the altered life amount is lower than the current filter amount
             {
-                Life.fillAmount -= 1 / (float)100; //subtract 0.01f from the filter
+                Life.fillAmount -= 1 / 100f; //subtract 0.01f from the filter
             }
         }
     }
@@ -212,14 +212,14 @@ public class PlayerController : MonoBehaviour
                 manaAmount = 0;
 
             manaUpdate = Time.time; //renew update timer
-            float newMana = (float)manaAmount / (float)100; //instantiate new mana filter amount
+            float newMana = manaAmount / 100f; //instantiate new mana filter amount
             if (newMana > Mana.fillAmount) //if the altered mana amount is higher than the current filter amount
             {
-                Mana.fillAmount += 1 / (float)100; //add 0.01f to the filter
+                Mana.fillAmount += 1 / 100f; //add 0.01f to the filter
             }
             else if (newMana < Mana.fillAmount) //if the altered mana amount is lower than the current filter amount
             {
-                Mana.fillAmount -= 1 / (float)100; //subtract 0.01f from the filter
+                Mana.fillAmount -= 1 / 100f; //subtract 0.01f from the filter
             }
         }
     }
